@@ -72,7 +72,7 @@ public class PlayerMove : MonoBehaviour
     private void Move()
     {
         //condition to increment way point to keep moving the pawn
-        if (waypointIndex <= waypoints.Length - 1 && waypointIndex<StartWayPoint+blocksToWalk&& StartWayPoint + blocksToWalk<=waypoints.Length-1)
+        if (waypointIndex <= waypoints.Length - 1 && waypointIndex<StartWayPoint+blocksToWalk&& StartWayPoint + blocksToWalk<=waypoints.Length)
         {
             //Move Player
             transform.position = Vector2.MoveTowards(transform.position,waypoints[waypointIndex].transform.position,moveSpeed * Time.deltaTime);
