@@ -51,7 +51,9 @@ public class MenuTests
     public void MenusOpenAndGoBack()
     {
         var play = new Play();
-        play.Tap("Settings", "SettingsBack", "Guide");
+        play.Tap("Settings");
+        Assert.NotNull(Find("SettingsScreen"));
+        play.Tap("SettingsBack", "Guide");
         Assert.Null(Find("PlayScreen"));
         play.Tap("GuideBack", "Play");
         Assert.NotNull(Find("TeamNamesScreen"));
