@@ -50,10 +50,7 @@ public class MatchTests
     {
         var play = new Play();
         play.StartMatch();
-        play.Put("Player1A", 3);
-        play.Roll(1, 2);
-        play.Tap("Player1A");
-        play.Wait(3, () => play.Game.popUpMessage.gameObject.activeSelf);
+        play.Land("Player1A", 3, 2);
         Assert.Equal("OOPS! You are OUT.", play.Game.popUpMessage.text);
         Assert.Equal("Out : 0", Text("Player1Out"));
         play.Wait(2.1f);
@@ -81,10 +78,7 @@ public class MatchTests
     {
         var play = new Play();
         play.StartMatch();
-        play.Put("Player1A", 98);
-        play.Roll(1, 2);
-        play.Tap("Player1A");
-        play.Wait(3, () => play.Game.popUpMessage.gameObject.activeSelf);
+        play.Land("Player1A", 98, 2);
         Assert.Equal("Chhers! India Scores a Centuary.", play.Game.popUpMessage.text);
         Assert.Equal(Scene0.Square(100), Find("Player1A").transform.position);
         Assert.False(Tappable("Player1A"));

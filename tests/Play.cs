@@ -103,6 +103,17 @@ public sealed class Play
     }
 
     /// <summary>
+    /// Puts the pawn on a square, rolls and taps it, and returns when a message pops up.
+    /// </summary>
+    public void Land(string pawn, int square, int roll)
+    {
+        Put(pawn, square);
+        Roll(pawn.EndsWith("A") ? 1 : 2, roll);
+        Tap(pawn);
+        Wait(3, () => Game.popUpMessage.gameObject.activeSelf);
+    }
+
+    /// <summary>
     /// Both of team A's pawns land on square 5, which puts them out; team B moves between.
     /// Returns when the result shows.
     /// </summary>
@@ -112,9 +123,7 @@ public sealed class Play
         Put("Player1A", 3);
         Move("Player1A", 2);
         Move("Player1B", 1);
-        Put("Player2A", 3);
-        Roll(1, 2);
-        Tap("Player2A");
-        Wait(8, () => Find("WhoWinsText") != null);
+        Land("Player2A", 3, 2);
+        Wait(3, () => Find("WhoWinsText") != null);
     }
 }
