@@ -102,7 +102,6 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = step * Time.timeScale;
             Time.now += Time.deltaTime;
-            down.Clear();
             down.UnionWith(pressed);
             pressed.Clear();
             MonoBehaviour[] live = Scene().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
