@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour
         // progress, so the exit prompt appears and time is frozen. OnNo unfreezes it.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (!teamNamesScreen.activeInHierarchy && !numberOfPlayerScreen.activeInHierarchy && !playScreen.activeInHierarchy && !settingsScreen.activeInHierarchy)
+            if (!teamNamesScreen.activeInHierarchy && !numberOfPlayerScreen.activeInHierarchy && !playScreen.activeInHierarchy && !settingsScreen.activeInHierarchy && !guideScreen.activeInHierarchy && !exitScreen.activeInHierarchy)
             {
 
                 exitScreen.SetActive(true);
@@ -280,7 +280,7 @@ public class GameController : MonoBehaviour
             else if (y >= 1 && numberOfPlayers - playerAStrait == 1 && numberOfPlayers - playerBStrait == 1)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
-                whoWinsTextShadow.GetComponent<Text>().text = teamAName + " Wins!!";
+                whoWinsTextShadow.GetComponent<Text>().text = teamBName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
@@ -295,7 +295,7 @@ public class GameController : MonoBehaviour
         GameObject.Find(playerToMove).GetComponent<PlayerMove>().moveAllowed = true;
     }
     /// <summary>
-    /// The chosen count sizes both teams and is read later by SetPlayers, OnRestart and OnNo.
+    /// The chosen count sizes both teams and is read later by SetPlayers and OnRestart.
     /// </summary>
     public void On2Player()
     {
@@ -357,6 +357,8 @@ public class GameController : MonoBehaviour
         player2Live.text = "On Crease : " + _number;
         player1Out.text = "Out : 0";
         player2Out.text = "Out : 0";
+        PlayerMove.outPlayerA = 0;
+        PlayerMove.outPlayerB = 0;
         // The flag sprite is loaded by team A's name, so each team button needs a matching sprite
         // under Resources/Flags.
         backGroundFlag.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Flags/" + teamAName);
@@ -494,15 +496,14 @@ public class GameController : MonoBehaviour
         Application.Quit();
     }
     /// <summary>
-    /// numberOfPlayers is only set once a count is picked. If it is above zero, the prompt came
-    /// from a frozen match and time resumes. Otherwise it came from the play screen, which is shown
-    /// again.
+    /// Only a prompt opened over a match freezes time. If time is frozen, the match resumes.
+    /// Otherwise the prompt came from the play screen, which is shown again.
     /// </summary>
     public void OnNo()
     {
         sfxSource.Play();
         exitScreen.SetActive(false);
-        if (numberOfPlayers > 0)
+        if (Time.timeScale == 0)
         {
             Time.timeScale = 1;
         }

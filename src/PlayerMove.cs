@@ -15,8 +15,8 @@ public class PlayerMove : MonoBehaviour
     GameObject[] tempB;
     bool scoreToAdd = true;
     public int StartWayPoint = 0;
-    public int outPlayerA;
-    public int outPlayerB;
+    public static int outPlayerA;
+    public static int outPlayerB;
     [HideInInspector]
     public bool moveAllowed = false;
     [HideInInspector]
@@ -275,6 +275,7 @@ public class PlayerMove : MonoBehaviour
                 player2Wincount++;
                 StartCoroutine(PopUpMessages("Chhers! " + GameObject.Find("_GameController").GetComponent<GameController>().teamBName + " Scores a Centuary."));
                 StartCoroutine(PopUpMessages(GameObject.Find("_GameController").GetComponent<GameController>().teamBName + " Gets Extra 20 runs."));
+                GameController.player2Score += 20;
                 gameObject.GetComponent<CapsuleCollider2D>().enabled = false; 
             }
         }
@@ -300,7 +301,7 @@ public class PlayerMove : MonoBehaviour
             {
                 outPlayerA++;
                 // This is the number of pawns still in play, taken as numberOfPlayers minus the
-                // outs kept on this pawn. The counters live on each PlayerMove instance.
+                // team's outs. The counters are shared by all pawns and reset by SetPlayers.
                 GameObject.Find("_GameController").GetComponent<GameController>().player1Live.text ="On Crease : "+(GameObject.Find("_GameController").GetComponent<GameController>().numberOfPlayers-outPlayerA).ToString();
                 GameObject.Find("_GameController").GetComponent<GameController>().player1Out.text = "Out : "+outPlayerA.ToString();
 

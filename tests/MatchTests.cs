@@ -57,6 +57,10 @@ public class MatchTests
         Assert.Null(Find("Player1A"));
         Assert.Equal("Out : 1", Text("Player1Out"));
         Assert.Equal("On Crease : 1", Text("Player1Live"));
+        play.Move("Player1B", 1);
+        play.Land("Player2A", 3, 2);
+        play.Wait(2.1f);
+        Assert.Equal(("Out : 2", "On Crease : 0"), (Text("Player1Out"), Text("Player1Live")));
     }
 
     [Fact]
@@ -108,6 +112,16 @@ public class MatchTests
         play.Put("Player1A", 98);
         play.Move("Player1A", 2);
         Assert.Equal("India Wins!!", Text("WhoWinsText"));
+
+        play = new Play();
+        play.StartMatch();
+        play.Land("Player1A", 3, 2);
+        play.Land("Player1B", 3, 2);
+        play.Wait(2.1f);
+        play.Put("Player2B", 98);
+        play.Move("Player2A", 2);
+        play.Move("Player2B", 2);
+        Assert.Equal("England Wins!!", Text("WhoWinsText"));
     }
 
     [Fact]
@@ -123,6 +137,10 @@ public class MatchTests
         Assert.Equal((1f, 0f), (play.Die(1).rend.color.a, play.Die(2).rend.color.a));
         play.Move("Player1A", 2);
         Assert.Equal(Scene0.Square(2), Find("Player1A").transform.position);
+        play.Move("Player1B", 1);
+        play.Land("Player1A", 3, 2);
+        play.Wait(2.1f);
+        Assert.Equal("Out : 1", Text("Player1Out"));
     }
 
     [Fact]

@@ -55,7 +55,10 @@ public class MenuTests
         Assert.NotNull(Find("SettingsScreen"));
         play.Tap("SettingsBack", "Guide");
         Assert.Null(Find("PlayScreen"));
-        play.Tap("GuideBack", "Play");
+        play.Tap("GuideBack", "Guide");
+        play.Escape();
+        Assert.Null(Find("ExitScreen"));
+        play.Tap("Play");
         Assert.NotNull(Find("TeamNamesScreen"));
         play.Escape();
         Assert.NotNull(Find("PlayScreen"));
@@ -67,6 +70,8 @@ public class MenuTests
         play.Escape();
         Assert.Null(Find("PlayScreen"));
         Assert.NotNull(Find("ExitScreen"));
+        play.Tap("No");
+        Assert.NotNull(Find("PlayScreen"));
     }
 
     [Fact]
@@ -74,8 +79,10 @@ public class MenuTests
     {
         var play = new Play();
         play.Escape();
+        play.Escape();
         play.Tap("No");
         Assert.NotNull(Find("PlayScreen"));
+        Assert.Equal(1, Time.timeScale);
         play.StartMatch();
         play.Escape();
         Assert.NotNull(Find("ExitScreen"));
