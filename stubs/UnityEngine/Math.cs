@@ -24,7 +24,7 @@ namespace UnityEngine
             float dx = target.x - current.x;
             float dy = target.y - current.y;
             float distance = MathF.Sqrt(dx * dx + dy * dy);
-            if (distance <= maxDistanceDelta || distance == 0)
+            if (distance <= maxDistanceDelta)
             {
                 return target;
             }
@@ -81,9 +81,6 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
         public float w;
 
         public static Quaternion identity => new Quaternion { w = 1 };
