@@ -195,38 +195,39 @@ public class GameController : MonoBehaviour
            
             
         }
-        // Win check runs every frame once pieces exist. Inactive pieces count as out. x and y
-        // count team A and team B pieces standing on the "WayPoint1 (100)" waypoint.
+        // Win check runs every frame once pieces exist. Inactive pieces count as out.
+        // playerACenturies and playerBCenturies count team A and team B pieces standing on the
+        // "WayPoint1 (100)" waypoint.
         if (gameStart)
         {
 
-            int playerAStrait = 0;
-            int playerBStrait = 0;
-            int x = 0;
-            int y = 0;
+            int playerAOuts = 0;
+            int playerBOuts = 0;
+            int playerACenturies = 0;
+            int playerBCenturies = 0;
             for (int i = 0; i < numberOfPlayers; i++)
             {
                 if (playerA[i].activeInHierarchy == false)
                 {
-                    playerAStrait += 1;
+                    playerAOuts += 1;
 
                 }
                 if (playerB[i].activeInHierarchy == false)
                 {
-                    playerBStrait += 1;
+                    playerBOuts += 1;
                 }
                 if (playerA[i].transform.position == GameObject.Find("WayPoint1 (100)").transform.position)
                 {
-                    x += 1;
+                    playerACenturies += 1;
                 }
                 if (playerB[i].transform.position == GameObject.Find("WayPoint1 (100)").transform.position)
                 {
-                    y += 1;
+                    playerBCenturies += 1;
                 }
             }
             // All of team A out means team B wins, and the reverse below. These checks come first,
             // so a full wipe-out outranks reaching the waypoint.
-            if (playerAStrait == numberOfPlayers)
+            if (playerAOuts == numberOfPlayers)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamBName + " Wins!!";
@@ -235,49 +236,49 @@ public class GameController : MonoBehaviour
                 // result.
                 gameStart = false;
             }
-            else if (playerBStrait == numberOfPlayers)
+            else if (playerBOuts == numberOfPlayers)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamAName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (x >= 1 && playerAStrait < playerBStrait)
+            else if (playerACenturies >= 1 && playerAOuts < playerBOuts)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamAName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (x >= 1 && playerAStrait > playerBStrait)
+            else if (playerACenturies >= 1 && playerAOuts > playerBOuts)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamBName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (y >= 1 && playerAStrait < playerBStrait)
+            else if (playerBCenturies >= 1 && playerAOuts < playerBOuts)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamAName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (y >= 1 && playerAStrait > playerBStrait)
+            else if (playerBCenturies >= 1 && playerAOuts > playerBOuts)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamBName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (x >= 1 && numberOfPlayers - playerAStrait == 1 && numberOfPlayers - playerBStrait == 1)
+            else if (playerACenturies >= 1 && numberOfPlayers - playerAOuts == 1 && numberOfPlayers - playerBOuts == 1)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamAName + " Wins!!";
                 StartCoroutine(Finish());
                 gameStart = false;
             }
-            else if (y >= 1 && numberOfPlayers - playerAStrait == 1 && numberOfPlayers - playerBStrait == 1)
+            else if (playerBCenturies >= 1 && numberOfPlayers - playerAOuts == 1 && numberOfPlayers - playerBOuts == 1)
             {
                 whoWinsTextShadow.gameObject.SetActive(true);
                 whoWinsTextShadow.GetComponent<Text>().text = teamBName + " Wins!!";
