@@ -11,8 +11,8 @@ public class PlayerMove : MonoBehaviour
     private float moveSpeed = 15f;
     [HideInInspector]
     public int waypointIndex = 0;
-    GameObject[] tempA;
-    GameObject[] tempB;
+    GameObject[] playerA;
+    GameObject[] playerB;
     bool scoreToAdd = true;
     public int StartWayPoint = 0;
     public static int outPlayerA;
@@ -195,8 +195,8 @@ public class PlayerMove : MonoBehaviour
     /// </summary>
     private void SetParams()
     {
-        tempA = GameObject.Find("_GameController").GetComponent<GameController>().playerA;
-        tempB = GameObject.Find("_GameController").GetComponent<GameController>().playerB;
+        playerA = GameObject.Find("_GameController").GetComponent<GameController>().playerA;
+        playerB = GameObject.Find("_GameController").GetComponent<GameController>().playerB;
         
         if (gameObject.name.Contains("A"))
         {
@@ -220,16 +220,16 @@ public class PlayerMove : MonoBehaviour
                 GameObject.Find("_GameController").GetComponent<GameController>().player2MoveText.SetActive(true);
                 GameObject.Find("_GameController").GetComponent<GameController>().backGroundFlag.GetComponent<SpriteRenderer>().sprite= Resources.Load<Sprite>("Flags/" + teamBFlag);
                 GameObject.Find("_GameController").GetComponent<GameController>().player1ScoreText.text = GameObject.Find("_GameController").GetComponent<GameController>().teamAName + " Score:" +GameController.player1Score.ToString();
-                // This indexes tempB with tempA's length, so both teams must have the same number
-                // of pawns.
-                for (int i = 0; i < tempA.Length; i++)
+                // This indexes playerB with playerA's length, so both teams must have the same
+                // number of pawns.
+                for (int i = 0; i < playerA.Length; i++)
                 {
-                    tempA[i].GetComponentInChildren<ParticleSystem>().enableEmission = false;
-                    tempA[i].GetComponent<CapsuleCollider2D>().enabled = false;
-                    tempA[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 1;
-                    tempB[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 2;
-                    tempB[i].GetComponent<CapsuleCollider2D>().enabled = true;
-                    tempB[i].GetComponentInChildren<ParticleSystem>().enableEmission = true;
+                    playerA[i].GetComponentInChildren<ParticleSystem>().enableEmission = false;
+                    playerA[i].GetComponent<CapsuleCollider2D>().enabled = false;
+                    playerA[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 1;
+                    playerB[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 2;
+                    playerB[i].GetComponent<CapsuleCollider2D>().enabled = true;
+                    playerB[i].GetComponentInChildren<ParticleSystem>().enableEmission = true;
                 }
             }
             // This is an exact Vector3 comparison, so it is true only once MoveTowards has snapped
@@ -260,14 +260,14 @@ public class PlayerMove : MonoBehaviour
                 GameObject.Find("_GameController").GetComponent<GameController>().player1MoveText.SetActive(true);
                 GameObject.Find("_GameController").GetComponent<GameController>().backGroundFlag.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Flags/" + teamAFlag);
                 GameObject.Find("_GameController").GetComponent<GameController>().player2ScoreText.text = GameObject.Find("_GameController").GetComponent<GameController>().teamBName + " Score:" + GameController.player2Score.ToString();
-                for (int i = 0; i < tempB.Length; i++)
+                for (int i = 0; i < playerB.Length; i++)
                 {
-                    tempB[i].GetComponentInChildren<ParticleSystem>().enableEmission = false;
-                    tempB[i].GetComponent<CapsuleCollider2D>().enabled = false;
-                    tempB[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 1;
-                    tempA[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 2;
-                    tempA[i].GetComponent<CapsuleCollider2D>().enabled = true;
-                    tempA[i].GetComponentInChildren<ParticleSystem>().enableEmission = true;
+                    playerB[i].GetComponentInChildren<ParticleSystem>().enableEmission = false;
+                    playerB[i].GetComponent<CapsuleCollider2D>().enabled = false;
+                    playerB[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 1;
+                    playerA[i].GetComponentInChildren<SpriteRenderer>().sortingOrder = 2;
+                    playerA[i].GetComponent<CapsuleCollider2D>().enabled = true;
+                    playerA[i].GetComponentInChildren<ParticleSystem>().enableEmission = true;
                 }
             }
             if (gameObject.transform.position == waypoints[99].position)
