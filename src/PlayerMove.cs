@@ -80,9 +80,9 @@ public class PlayerMove : MonoBehaviour
             //condition to go to next wayPoint
             if (transform.position== waypoints[waypointIndex].transform.position)
             {
-                // PoseToWalk clears moveAllowed for 0.05 s, which gives a short pause at each
+                // PauseToWalk clears moveAllowed for 0.05 s, which gives a short pause at each
                 // square before Update moves on again.
-                StartCoroutine(PoseToWalk());
+                StartCoroutine(PauseToWalk());
                 //Change coordinates
                 waypointIndex++;
             }
@@ -314,10 +314,10 @@ public class PlayerMove : MonoBehaviour
             }
         }
     }
-    IEnumerator PoseToWalk()
+    IEnumerator PauseToWalk()
     {
-        // This pauses Move between squares. If the walk ends while the pause is running, line 274
-        // turns moving back on.
+        // This pauses Move between squares. If the walk ends while the pause is running, the line
+        // after the wait turns moving back on.
         moveAllowed = false;
         yield return new WaitForSeconds(.05f);
         moveAllowed = true;
